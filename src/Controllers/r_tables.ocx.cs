@@ -7,7 +7,6 @@ using System.Windows.Interop;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using TeltaTro.MelsaNex.ExceptionHandling;
 using TeltaTro.MelsaNex.Interop;
 using TeltaTro.MelsaNex.Preferences;
 using TeltaTro.MelsaNex.Docking;
