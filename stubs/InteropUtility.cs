@@ -46,7 +46,7 @@ namespace TeltaTro.MelsaNex.Interop
             {
                 get
                 {
-                    return unchecked((uint)(ulong)Table);
+                    return HandleOf(Table);
                 }
             }
         }
@@ -126,7 +126,15 @@ namespace TeltaTro.MelsaNex.Interop
 
         public static uint GetSelectionTable()
         {
-            return unchecked((uint)(ulong)s_Selection);
+            return HandleOf(s_Selection);
+        }
+
+        /// <summary>
+        /// A table handle is the address of the host's table struct, in 32 bits as in the host.
+        /// </summary>
+        private static uint HandleOf(void* pTable)
+        {
+            return unchecked((uint)(ulong)pTable);
         }
 
         public static List<int> GetMapWindowList()
@@ -232,10 +240,16 @@ namespace TeltaTro.MelsaNex.Interop
             Console.WriteLine("Update Column dialog: " + AliasOf(hTable, isSelection));
         }
 
+        /// <summary>
+        /// The alias a statement names the table by: "Selection" for the selection, empty for a
+        /// table that is not open.
+        /// </summary>
         internal static string AliasOf(void* hTable, bool isSelection)
         {
-            HostTable hostTable = FindTable(unchecked((uint)(ulong)hTable));
-            return isSelection || hostTable == null ? "Selection" : hostTable.Alias;
+            if (isSelection || (s_Selection != null && HandleOf(hTable) == HandleOf(s_Selection)))
+                return "Selection";
+            HostTable hostTable = FindTable(HandleOf(hTable));
+            return hostTable != null ? hostTable.Alias : String.Empty;
         }
 
         /// <summary>
