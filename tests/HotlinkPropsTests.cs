@@ -52,13 +52,15 @@ namespace TeltaTro.MelsaNex.Tests
         {
             LcHotlinkPropsInfo info = new LcHotlinkPropsInfo("Photo");
             LcHotlinkPropsController controller = new LcHotlinkPropsController(info, "Parcels");
+            Form shown = null;
 
             bool result = InvokeView(controller,
-                form => Find<ComboBox>(form).Text = "Owner",
+                form => Find<ComboBox>(shown = form).Text = "Owner",
                 form => Find<CheckBox>(form).Checked = true,
                 form => ((Button)form.AcceptButton).PerformClick());
 
             Assert.True(result);
+            Assert.True(shown.IsDisposed);
             Assert.Equal("Owner", info.FileNameExpression);
             Assert.True(info.Dirty);
             Assert.True(controller.AlwaysWriteMetaData);

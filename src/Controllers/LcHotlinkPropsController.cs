@@ -50,9 +50,10 @@ namespace TeltaTro.MelsaNex.Controllers
         {
             LcHotlinkPropsView tableEditView = new LcHotlinkPropsView(this);
             WindowWrapper ww = new WindowWrapper(hWndParent);
-            tableEditView.ShowDialog(ww);
+            DialogResult result = tableEditView.ShowDialog(ww);
+            tableEditView.Dispose();
             // Any result other than OK counts as a cancel.
-            if (tableEditView.DialogResult == DialogResult.OK)
+            if (result == DialogResult.OK)
             {
                 OnOK();
                 return true;
