@@ -694,51 +694,51 @@ namespace TeltaTro.MelsaNex.Controllers
             bool retval = true;
             switch (commandId)
             {
-                case 2601://Tlv_SelectAll:
+                case (int)TableListCommandId.Tlv_SelectAll:
                     Tlv_SelectAll();
                     break;
 
-                case 2602://Tlv_BrowseTable:
+                case (int)TableListCommandId.Tlv_BrowseTable:
                     Tlv_BrowseTable();
                     break;
 
-                case 2603://Tlv_NewMapper:
+                case (int)TableListCommandId.Tlv_NewMapper:
                     CreateNewMapperWindow();
                     break;
 
-                case 2604: //Tlv_ExportTable:
+                case (int)TableListCommandId.Tlv_ExportTable:
                     Tlv_ExportTable();
                     break;
 
-                case 2605://Tlv_Refresh:
+                case (int)TableListCommandId.Tlv_Refresh:
                     Tlv_RefreshTable();
                     break;
 
-                case 2606://Tlv_ModifyTableStructure:
+                case (int)TableListCommandId.Tlv_ModifyTableStructure:
                     Tlv_ModifyTableStructure();
                     break;
 
-                case 2607://Tlv_CreatePoints:
+                case (int)TableListCommandId.Tlv_CreatePoints:
                     Tlv_CreatePoints();
                     break;
 
-                case 2608://Tlv_UpdateColumn:
+                case (int)TableListCommandId.Tlv_UpdateColumn:
                     Tlv_UpdateColumn();
                     break;
 
-                case 2609: //Tlv_CloseTable:
+                case (int)TableListCommandId.Tlv_CloseTable:
                     Tlv_CloseTable();
                     break;
 
-                case 2610://Tlv_ViewMetaData:
+                case (int)TableListCommandId.Tlv_ViewMetaData:
                     Tlv_ViewMetaData();
                     break;
 
-                case 2611://Tlv_AddToLibrary:
+                case (int)TableListCommandId.Tlv_AddToLibrary:
                     Tlv_AddToLibrary();
                     break;
 
-                case 2612://Tlv_CompareStructure:
+                case (int)TableListCommandId.Tlv_CompareStructure:
                     Tlv_CompareStructure();
                     break;
 
