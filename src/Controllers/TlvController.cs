@@ -138,7 +138,7 @@ namespace TeltaTro.MelsaNex.Controllers
             ProPrefs.TableControl.SortingType = (int)_TlvView.SortingType;
         }
 
-        #region ITlController Interface
+        #region ITlvController Interface
         public virtual int SelectionCount
         {
             get
@@ -201,12 +201,11 @@ namespace TeltaTro.MelsaNex.Controllers
             UpdateTlvViewInfo();
             //Must have this. Event & msg don't always occur in sync. The required items in the msg are not
             //available when WM_FEDB_LIBRARYSERVICE_NOTIFY is received.
-            var tlvView = _TlvView;
-            if (tlvView != null)
+            if (_TlvView != null)
             {
                 // Clears the flag first so it is true only when the service is enabled and in
                 // SESSION mode at this moment.
-                tlvView.IsLibraryServiceEnabled = false;
+                _TlvView.IsLibraryServiceEnabled = false;
                 if (Module1.IsLibraryServiceEnabled() != 0 && Module1.GetLibraryServiceInteractionMode() == eLibServiceMode.SESSION)
                     _TlvView.IsLibraryServiceEnabled = true;
             }
@@ -272,29 +271,18 @@ namespace TeltaTro.MelsaNex.Controllers
         /// </summary>
         public virtual unsafe void RefreshTable(TlvTableDefinition tableDef)
         {
-            String stringExpr = null;
-
-            stringExpr = String.Empty;
+            String stringExpr = String.Empty;
             switch (tableDef.Type)
             {
                 case enTableType.WFS:
-                    {
-                        UIntPtr handleExpr = tableDef.TableHandle;
-                        TlvModelOps.GetMBForWFSTableRefresh(handleExpr.ToPointer(), ref stringExpr);
-                    }
+                    TlvModelOps.GetMBForWFSTableRefresh(tableDef.TableHandle.ToPointer(), ref stringExpr);
                     break;
                 case enTableType.LINKED:
                 case enTableType.DBMS:
-                    {
-                        UIntPtr handleExpr = tableDef.TableHandle;
-                        TlvModelOps.GetMBForLinkOrDBMSTableRefresh(handleExpr.ToPointer(), ref stringExpr);
-                    }
+                    TlvModelOps.GetMBForLinkOrDBMSTableRefresh(tableDef.TableHandle.ToPointer(), ref stringExpr);
                     break;
                 case enTableType.FME:
-                    {
-                        UIntPtr handleExpr = tableDef.TableHandle;
-                        TlvModelOps.GetMBForFMETableRefresh(handleExpr.ToPointer(), ref stringExpr);
-                    }
+                    TlvModelOps.GetMBForFMETableRefresh(tableDef.TableHandle.ToPointer(), ref stringExpr);
                     break;
                 default:
                     return;
@@ -456,7 +444,7 @@ namespace TeltaTro.MelsaNex.Controllers
                 if (m_TlvViewInfo != null && m_TlvViewInfo.TableCollection != null && m_TlvViewInfo.TableCollection.Count > 0)
                 {
                     UpdateTlvViewInfo();
-                    _TlvView.IsLibraryServiceEnabled = Module1.IsLibraryServiceEnabled() != 0 ? true : false;
+                    _TlvView.IsLibraryServiceEnabled = Module1.IsLibraryServiceEnabled() != 0;
                 }
                 else
                     _TlvView.IsLibraryServiceEnabled = true;
@@ -485,7 +473,7 @@ namespace TeltaTro.MelsaNex.Controllers
 
         private void FillTlvWithTableTypes()
         {
-            _TlvView.TableTypeNATIVE = InteropUtility.GetResString(16000); ;
+            _TlvView.TableTypeNATIVE = InteropUtility.GetResString(16000);
             _TlvView.TableTypeRASTER = InteropUtility.GetResString(16001);
             _TlvView.TableTypeGRID = InteropUtility.GetResString(16002);
             _TlvView.TableTypeSEAMLESS = InteropUtility.GetResString(16003);
@@ -511,19 +499,16 @@ namespace TeltaTro.MelsaNex.Controllers
                 List<TlvTableDefinition> _TlvTableDefinitionList = _TlvView.SelectionCollection;
                 if (_TlvTableDefinitionList.Count > 0)
                 {
-                    String stringExpr = null;
-                    stringExpr = String.Empty;
+                    String stringExpr = String.Empty;
                     foreach (TlvTableDefinition def in _TlvTableDefinitionList)
                     {
                         if (def != null)
                         {
-                            UIntPtr hTable = def.TableHandle;
-                            uint ul_TableHandle = (uint)hTable;
+                            uint ul_TableHandle = (uint)def.TableHandle;
                             uint ul_SelHandle = InteropUtility.GetSelectionTable();
-                            var alias = def.Name;
                             // The selection table is identified by its handle and the localised
                             // name. It is browsed by name because it has no ordinary alias.
-                            if (ul_TableHandle == ul_SelHandle && alias == m_strSelection)
+                            if (ul_TableHandle == ul_SelHandle && def.Name == m_strSelection)
                             {
                                 stringExpr = "Browse * from Selection";
                                 InteropUtility.RunMapBasicCommand(stringExpr, false, false);
@@ -534,10 +519,7 @@ namespace TeltaTro.MelsaNex.Controllers
                                     // Moves the first row out and back in at the same index so the
                                     // view refreshes it, then reselects it.
                                     m_TlvViewInfo.TableCollection.RemoveAt(0);
-                                    if (m_SelectionSet)
-                                        m_TlvViewInfo.TableCollection.Insert(0, _tempTLVTableDef);
-                                    else
-                                        m_TlvViewInfo.TableCollection.Insert(0, _tempTLVTableDef);
+                                    m_TlvViewInfo.TableCollection.Insert(0, _tempTLVTableDef);
                                     _TlvView.SetSelectedItem(_tempTLVTableDef);
                                     ResetSelectionVariables();
                                 }
@@ -671,7 +653,6 @@ namespace TeltaTro.MelsaNex.Controllers
                     // A zero handle is skipped. The +4 offset into the native table is passed as
                     // it stands.
                     if (hTable != 0)
-
                         Module1.Table_Rename(hTable + 4);
                 }
             }
