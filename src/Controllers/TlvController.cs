@@ -24,7 +24,7 @@ namespace TeltaTro.MelsaNex.Controllers
         private ITlvView _TlvView;
         private TlvViewInfo m_TlvViewInfo;
         private bool m_SelectionSet;
-        private unsafe uint ul_SelTableHandle;
+        private uint ul_SelTableHandle;
         private int m_SelTableIndex;
         private EventBroker _eventBroker;
         /// <summary>
@@ -291,7 +291,7 @@ namespace TeltaTro.MelsaNex.Controllers
             InteropUtility.RunMapBasicCommand(stringExpr, false, false);
         }
 
-        public virtual unsafe void TableStructure(TlvTableDefinition tableDef)
+        public virtual void TableStructure(TlvTableDefinition tableDef)
         {
             TlvModelOps.ModifyTableStructure((uint)tableDef.TableHandle);
         }
@@ -387,7 +387,7 @@ namespace TeltaTro.MelsaNex.Controllers
             UpdateTlvViewInfo();
         }
 
-        private unsafe void EventBroker_TableInUseChanged(object sender, TableEventArgs e)
+        private void EventBroker_TableInUseChanged(object sender, TableEventArgs e)
         {
             if (e != null)
             {
@@ -488,7 +488,7 @@ namespace TeltaTro.MelsaNex.Controllers
             _TlvView.TableTypeTILE_SERVER = InteropUtility.GetResString(16012);
         }
 
-        private unsafe void Tlv_BrowseTable()
+        private void Tlv_BrowseTable()
         {
             try
             {
@@ -539,7 +539,7 @@ namespace TeltaTro.MelsaNex.Controllers
             }
         }
 
-        private unsafe void Tlv_CloseTable()
+        private void Tlv_CloseTable()
         {
             String stringExpr = null;
             List<TlvTableDefinition> _TlvTableDefinitionList = _TlvView.SelectionCollection;
@@ -642,7 +642,7 @@ namespace TeltaTro.MelsaNex.Controllers
             }
         }
 
-        private unsafe void Tlv_RenameTable()
+        private void Tlv_RenameTable()
         {
             if (_TlvView.SelectionCollection.Count == 1)
             {
