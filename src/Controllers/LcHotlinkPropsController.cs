@@ -48,10 +48,10 @@ namespace TeltaTro.MelsaNex.Controllers
         [return: MarshalAs(UnmanagedType.U1)]
         public virtual bool InvokeView(IntPtr hWndParent)
         {
-            LcHotlinkPropsView tableEditView = new LcHotlinkPropsView(this);
-            WindowWrapper ww = new WindowWrapper(hWndParent);
-            DialogResult result = tableEditView.ShowDialog(ww);
-            tableEditView.Dispose();
+            LcHotlinkPropsView hotlinkPropsView = new LcHotlinkPropsView(this);
+            WindowWrapper parentWindow = new WindowWrapper(hWndParent);
+            DialogResult result = hotlinkPropsView.ShowDialog(parentWindow);
+            hotlinkPropsView.Dispose();
             // Any result other than OK counts as a cancel.
             if (result == DialogResult.OK)
             {
