@@ -57,7 +57,7 @@ namespace TeltaTro.MelsaNex.Interop
         /// </summary>
         public bool bRefreshable;
         /// <summary>
-        /// Visibile Property of a Legend Frame
+        /// Visible Property of a Legend Frame
         /// </summary>
         public bool bVisible;
         /// <summary>
@@ -69,11 +69,11 @@ namespace TeltaTro.MelsaNex.Interop
         /// </summary>
         public double posY;
         /// <summary>
-        /// Minimum Wsatch Width in pts for a Legend Frame
+        /// Minimum Swatch Width in pts for a Legend Frame
         /// </summary>
         public int ptsMinSwatchWidth;
         /// <summary>
-        /// Minimum Wsatch Height in Pts for a Legend Frame
+        /// Minimum Swatch Height in Pts for a Legend Frame
         /// </summary>
         public int ptsMinSwatchHeight;
         /// <summary>
@@ -89,7 +89,7 @@ namespace TeltaTro.MelsaNex.Interop
         /// </summary>
         public FontAutoSizeSetting LgdInfoFontAutoSize;
         /// <summary>
-        /// Preferences Units - Units for the Wdigth, Height, LineLength etc of the Legend Frame
+        /// Preferences Units - Units for the Width, Height, LineLength etc of the Legend Frame
         /// </summary>
         public short prefUnits;
         /// <summary>
@@ -145,7 +145,7 @@ namespace TeltaTro.MelsaNex.Interop
         /// </summary>
         public double posY;
         /// <summary>
-        /// Width set for the Text Frame to wrap the containts within the Text Frame
+        /// Width set for the Text Frame to wrap the contents within the Text Frame
         /// </summary>
         public double frameWidth;
         /// <summary>
